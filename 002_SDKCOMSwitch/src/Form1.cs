@@ -513,7 +513,7 @@ namespace SDK_COM_Switch
             // the switch before either side changes.
             if (os64 & pass64 & pass32)
             {
-                bool successReg64 = !ca310x64DLLMissing;
+                bool successReg64 = caiButton.Checked || !ca310x64DLLMissing;
                 if (successReg64)
                 {
                     // A true result from Register_Dll is handled as a failure.

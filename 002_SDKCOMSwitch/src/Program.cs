@@ -36,7 +36,8 @@ namespace SDK_COM_Switch
 
         private static bool RunRegsvr32(string arguments)
         {
-            using (Process process = Process.Start("regsvr32.exe", arguments))
+            // Started without the shell, so that regsvr32.exe is looked up on PATH.
+            using (Process process = Process.Start(new ProcessStartInfo("regsvr32.exe", arguments) { UseShellExecute = false }))
             {
                 process.WaitForExit();
                 return process.ExitCode != 0;
