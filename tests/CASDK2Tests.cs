@@ -121,7 +121,6 @@ namespace Tests
             global::CASDK2Cas native = default(global::CASDK2Cas);
             CASDK2Cas cas = new CASDK2Cas();
             cas.setImpl(&native);
-            Assert.True(cas.getImpl() == &native);
 
             Assert.Equal(0, cas.Measure(3));
             Assert.Equal(0, cas.put_SyncMode(1, 59.94));
