@@ -166,6 +166,11 @@ namespace Tests
             Assert.Equal(0, cas.SetFlickerSensitivityFactorData(4, new[] { 9.0 }));
             Assert.Equal(new object[] { 4, 1u, 9.0 }, new object[] { native.FlickerProfile, native.FlickerDataCount, native.FlickerData1[0] });
 
+            double[] tooMany = new double[100001];
+            Assert.Equal(410, cas.SetFlickerSensitivityFactorData(6, 0, tooMany, null));
+            Assert.Equal(410, cas.SetFlickerSensitivityFactorData(6, tooMany));
+            Assert.Equal(4, native.FlickerProfile);
+
             string fileName = "/tmp/données/facteur-µ.csv";
             Assert.Equal(0, cas.LoadFlickerSensitivityFactorFromFile(5, fileName));
             Assert.Equal(Encoding.UTF8.GetBytes(fileName), Bytes(native.FlickerFileName));

@@ -542,7 +542,7 @@ namespace CASDK2
             {
                 return 410;
             }
-            if (data1 == null)
+            if (data1 == null || data1.Length > 100000)
             {
                 return 410;
             }
@@ -550,8 +550,8 @@ namespace CASDK2
             {
                 return 410;
             }
-            // Each buffer has a fixed size of 800000 bytes, which holds 100000 doubles. Nothing
-            // here compares the array lengths against that limit.
+            // Each buffer has a fixed size of 800000 bytes, which holds 100000 doubles, so data1
+            // may have no more entries than that.
             double* ptr = (double*)NativeModule.Malloc(800000u);
             double* ptr2 = (double*)NativeModule.Malloc(800000u);
             int num = data1.Length;
@@ -559,13 +559,12 @@ namespace CASDK2
             {
                 ptr[i] = data1[i];
             }
-            // With data2 null, the second buffer gets as many zeros as data1 has entries. With
-            // data2 present, its own length is copied, but only data1's length is passed as the
-            // count.
-            int num3 = (data2 != null) ? data2.Length : num;
-            for (int j = 0; j < num3; j++)
+            // The second buffer gets as many entries as data1 has, from data2 as far as it goes
+            // and zeros after that or when data2 is null.
+            int num3 = (data2 != null) ? data2.Length : 0;
+            for (int j = 0; j < num; j++)
             {
-                if (data2 != null)
+                if (j < num3)
                 {
                     ptr2[j] = data2[j];
                 }
@@ -593,6 +592,10 @@ namespace CASDK2
                 return 410;
             }
             // The same 100000-double limit applies to this buffer.
+            if (data.Length > 100000)
+            {
+                return 410;
+            }
             double* ptr = (double*)NativeModule.Malloc(800000u);
             int num = data.Length;
             for (int i = 0; i < num; i++)

@@ -61,11 +61,10 @@ namespace CASDK2
                 // A null pointer and a null ID both give 410.
                 if (m_pImpl != null && newVal != null)
                 {
-                    // The ANSI buffer allocated here is never passed to FreeHGlobal in this
-                    // method.
                     IntPtr p1 = Marshal.StringToHGlobalAnsi(newVal);
                     sbyte* pnewVal = (sbyte*)p1.ToPointer();
                     int lRetVal = Module1.CASDK2Probe_put_ID(m_pImpl, pnewVal);
+                    Marshal.FreeHGlobal(p1);
                     GC.KeepAlive(this);
                     return lRetVal;
                 }

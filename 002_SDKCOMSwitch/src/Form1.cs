@@ -74,12 +74,17 @@ namespace SDK_COM_Switch
 
         /// <summary>
         /// Returns the 8.3 short form of a path, so the same file reached through a long or a short
-        /// spelling compares equal once upper-cased. The buffer holds MAX_PATH (260) characters.
+        /// spelling compares equal once upper-cased. The buffer holds MAX_PATH (260) characters; a
+        /// path that can't be shortened, a missing file or one too long for it, is returned as it is.
         /// </summary>
         private static string GetShortPath(string path)
         {
             var shortPath = new StringBuilder(MAX_PATH);
-            GetShortPathNameW(path, shortPath, MAX_PATH);
+            int length = GetShortPathNameW(path, shortPath, MAX_PATH);
+            if (length == 0 || length >= MAX_PATH)
+            {
+                return path;
+            }
 
             return shortPath.ToString();
         }
@@ -502,9 +507,9 @@ namespace SDK_COM_Switch
             }
 
 
-            // Older SDK without a 64-bit DLL: the newer 64-bit server is unregistered so it is not
-            // left registered on that side.
-            if (os64 && !caiButton.Checked && ca310x64DLLMissing)
+            // Older SDK without a 64-bit DLL: once its 32-bit file is found, the newer 64-bit
+            // server is unregistered so it is not left registered on that side.
+            if (os64 && !caiButton.Checked && ca310x64DLLMissing && pass32)
             {
                 Program.Unregister_Dll(cai64RegistryPathShort);
             }

@@ -1,9 +1,9 @@
 /*
  * Stand-in for Windows' GetShortPathNameW (kernel32.dll), built with gcc into libkernel32.so,
  * which SDKCOMSwitch.exe.config maps kernel32.dll to under Mono. Linux has no 8.3 names, so the
- * short form of an existing path is the path itself. As on Windows, 0 is returned and the buffer
- * left alone when the path does not exist or the buffer is too small. Backslashes read as slashes
- * for the existence check. Mono passes the strings as UTF-16.
+ * short form of an existing path is the path itself. As on Windows, the buffer is left alone and
+ * 0 is returned when the path does not exist, or the size needed when the buffer is too small.
+ * Backslashes read as slashes for the existence check. Mono passes the strings as UTF-16.
  */
 #include <stdint.h>
 #include <stdlib.h>
@@ -45,7 +45,7 @@ int GetShortPathNameW(const uint16_t *path, uint16_t *shortPath, int length)
     while (path[count] != 0)
         count++;
     if (count >= length)
-        return 0;
+        return count + 1;
     char *name = to_utf8(path, count);
     int exists = access(name, F_OK) == 0;
     free(name);
